@@ -158,10 +158,10 @@ namespace TelerikBlazorApp2UPDATEDEXT.Components
             // re-render would reset the typed text.
             builder.AddComponentParameter(6, "InputValue", FirstChatInputValue);
             builder.AddComponentParameter(7, "TextField", "Content");
-            builder.AddComponentParameter(8, "ReplyToIdField", "ReplyToMessageId");
+            builder.AddComponentParameter(8, "ReplyToIdField", "MessageToReplyId");
             builder.AddComponentParameter(9, "FilesField", "Attachments");
-            builder.AddComponentParameter(10, "OnUnpin", EventCallback.Factory.Create<ChatMessageUnpinEventArgs>(this, OnUnpin));
-            builder.AddComponentParameter(11, "InputValueChanged", EventCallback.Factory.Create<string>(this, OnFirstInputValueChange));
+            builder.AddComponentParameter(10, "OnMessageUnpin", EventCallback.Factory.Create<ChatMessageUnpinEventArgs>(this, OnUnpin));
+            builder.AddComponentParameter(11, "OnInputValueChanged", EventCallback.Factory.Create<string>(this, OnFirstInputValueChange));
             builder.AddComponentParameter(12, "EnableFileUpload", true);
             builder.AddComponentParameter(13, "EnableSpeechToText", true);
             builder.AddComponentParameter(14, "OnSendMessage", EventCallback.Factory.Create<ChatSendMessageEventArgs>(this, args => OnSendMessage(args, "1")));
@@ -459,11 +459,11 @@ namespace TelerikBlazorApp2UPDATEDEXT.Components
 
         private void LoadFilesConversationFlow()
         {
-            // Scripted replies use fixed Ids, so sending a second file or link message adds more
-            // messages with Ids "4" to "7". Pin lookups by Id then find the earliest of them.
+            // Scripted replies get Guid Ids, so each file or link message adds messages with Ids
+            // of their own.
             ChatConversation.Add(new ChatMessage
             {
-                Id = "4",
+                Id = Guid.NewGuid().ToString(),
                 AuthorId = "1",
                 AuthorName = "John Smith",
                 AuthorImageUrl = SecondUserImage,
@@ -473,7 +473,7 @@ namespace TelerikBlazorApp2UPDATEDEXT.Components
             });
             ChatConversation.Add(new ChatMessage
             {
-                Id = "5",
+                Id = Guid.NewGuid().ToString(),
                 AuthorId = "1",
                 AuthorName = "John Smith",
                 AuthorImageUrl = SecondUserImage,
@@ -486,21 +486,21 @@ namespace TelerikBlazorApp2UPDATEDEXT.Components
                     {
                         Id = "portfolio",
                         Name = "Portfolio.pdf",
-                        Size = GetFileSize("portfolio.pdf"),
+                        Size = GetFileSize("Portfolio.pdf"),
                         Extension = ".pdf"
                     },
                     new Telerik.Blazor.Components.FileSelectFileInfo
                     {
                         Id = "letter",
                         Name = "Cover_Letter.pdf",
-                        Size = GetFileSize("cover_letter.pdf"),
+                        Size = GetFileSize("Cover_Letter.pdf"),
                         Extension = ".pdf"
                     }
                 }
             });
             ChatConversation.Add(new ChatMessage
             {
-                Id = "6",
+                Id = Guid.NewGuid().ToString(),
                 AuthorId = "1",
                 AuthorName = "John Smith",
                 AuthorImageUrl = SecondUserImage,
@@ -510,7 +510,7 @@ namespace TelerikBlazorApp2UPDATEDEXT.Components
             });
             ChatConversation.Add(new ChatMessage
             {
-                Id = "7",
+                Id = Guid.NewGuid().ToString(),
                 AuthorId = "1",
                 AuthorName = "John Smith",
                 AuthorImageUrl = SecondUserImage,
@@ -523,7 +523,7 @@ namespace TelerikBlazorApp2UPDATEDEXT.Components
                     {
                         Id = "cv",
                         Name = "CV.pdf",
-                        Size = GetFileSize("cv.pdf"),
+                        Size = GetFileSize("CV.pdf"),
                         Extension = ".pdf"
                     }
                 }
@@ -534,7 +534,7 @@ namespace TelerikBlazorApp2UPDATEDEXT.Components
         {
             ChatConversation.Add(new ChatMessage
             {
-                Id = "4",
+                Id = Guid.NewGuid().ToString(),
                 AuthorId = "1",
                 AuthorName = "John Smith",
                 AuthorImageUrl = SecondUserImage,
@@ -578,7 +578,7 @@ namespace TelerikBlazorApp2UPDATEDEXT.Components
             try
             {
                 // No folder check is done here because every caller passes one of the fixed
-                // lowercase names in this class.
+                // attachment names in this class.
                 string filePath = Path.Combine(Environment.WebRootPath, "chat-files", fileName);
                 if (File.Exists(filePath))
                 {
