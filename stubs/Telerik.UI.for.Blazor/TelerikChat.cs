@@ -154,6 +154,9 @@ namespace Telerik.Blazor.Components
             builder.AddAttribute(37, "placeholder", "Type a message...");
             builder.AddAttribute(38, "value", InputValue);
             builder.AddAttribute(39, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, e => OnInputValueChanged.InvokeAsync(e.Value?.ToString() ?? "")));
+            // The renderer takes each typed value as already shown, so a render that follows does not
+            // overwrite keys typed since.
+            builder.SetUpdatesAttributeName("value");
             builder.AddAttribute(40, "onkeydown", EventCallback.Factory.Create<KeyboardEventArgs>(this, e => e.Key == "Enter" ? Send() : Task.CompletedTask));
             builder.CloseElement();
             if (EnableSpeechToText)
