@@ -1,18 +1,11 @@
 namespace TelerikBlazorApp2UPDATEDEXT.Components
 {
-    #line default
     using Microsoft.AspNetCore.Components;
     using Microsoft.AspNetCore.Components.Web;
-    #line (1,5)-(1,33) "/usr/lib/dotnet/sdk/10.0.103/Microsoft.AspNetCore.Components/build/Microsoft.AspNetCore.Components.Components.RootComponentTagHelpers.g.cs"
     using Microsoft.AspNetCore.Components.Endpoints;
 
-#line default
-#line hidden
-#nullable disable
-    #nullable restore
     public class App : global::Microsoft.AspNetCore.Components.ComponentBase
     {
-        #pragma warning disable 1998
         protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
         {
             __builder.AddMarkupContent(0, "<!DOCTYPE html>\r\n");
@@ -36,34 +29,16 @@ namespace TelerikBlazorApp2UPDATEDEXT.Components
             __builder.CloseElement();
             __builder.AddMarkupContent(12, "\r\n    <link rel=\"icon\" type=\"image/png\" href=\"favicon.png\">\r\n    ");
             __builder.OpenComponent<global::Microsoft.AspNetCore.Components.Web.HeadOutlet>(13);
-            Microsoft.AspNetCore.Components.IComponentRenderMode __renderMode_1 = 
-#nullable restore
-#line (11,28)-(11,34) "Components/App.razor"
-     RenderMode.InteractiveServer
-
-#line default
-#line hidden
-#nullable disable
-            ;
             // HeadOutlet runs in the same interactive server mode as Routes, so page titles and
             // head content set by interactive pages are updated.
-            __builder.AddComponentRenderMode(__renderMode_1);
+            __builder.AddComponentRenderMode(RenderMode.InteractiveServer);
             __builder.CloseComponent();
             __builder.CloseElement();
             __builder.AddMarkupContent(14, "\r\n\r\n");
             __builder.OpenElement(15, "body");
             __builder.AddAttribute(16, "class", "k-body");
             __builder.OpenComponent<Routes>(17);
-            Microsoft.AspNetCore.Components.IComponentRenderMode __renderMode_2 = 
-#nullable restore
-#line (25,15)-(25,21) "Components/App.razor"
- RenderMode.InteractiveServer
-
-#line default
-#line hidden
-#nullable disable
-            ;
-            __builder.AddComponentRenderMode(__renderMode_2);
+            __builder.AddComponentRenderMode(RenderMode.InteractiveServer);
             __builder.CloseComponent();
             // autostart is false so Blazor does not start on its own when the script loads, and
             // the inline script below starts it.
@@ -74,7 +49,5 @@ namespace TelerikBlazorApp2UPDATEDEXT.Components
             __builder.CloseElement();
             __builder.CloseElement();
         }
-        #pragma warning restore 1998
     }
 }
-#pragma warning restore 1591

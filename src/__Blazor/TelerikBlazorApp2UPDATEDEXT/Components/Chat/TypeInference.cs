@@ -1,11 +1,8 @@
 using Telerik.Blazor.Components;
 using Telerik.Blazor;
-#pragma warning disable 1591
 
 namespace __Blazor.TelerikBlazorApp2UPDATEDEXT.Components.Chat
 {
-    #line (1,2)-(3,2) "Components/Chat/AllChatsChat.razor"
-
 internal static class TypeInference
 {
 /// <summary>
@@ -41,8 +38,6 @@ __builder.AddComponentParameter(__seq17, "ChatMessageContextMenuActions", __arg1
 // The captured instance is cast back to TelerikChat<TItem> before it reaches the caller's action.
 // The reference only exists after the first render, so it must not be used during initialization.
 __builder.AddComponentReferenceCapture(__seq18, (__value) => {
-#nullable restore
-#line (1,2)-(3,2) "Components/Chat/AllChatsChat.razor"
 __arg18((global::Telerik.Blazor.Components.TelerikChat<TItem>)__value);
 }
 );
@@ -50,4 +45,3 @@ __builder.CloseComponent();
 }
 }
 }
-#pragma warning restore 1591

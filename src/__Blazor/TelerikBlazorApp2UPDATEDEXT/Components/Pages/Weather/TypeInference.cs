@@ -1,11 +1,8 @@
 using Telerik.Blazor.Components;
 using Telerik.Blazor;
-#pragma warning disable 1591
 
 namespace __Blazor.TelerikBlazorApp2UPDATEDEXT.Components.Pages.Weather
 {
-    #line (1,2)-(3,2) "Components/Pages/Weather/AllFeaturesGrid.razor"
-
 internal static class TypeInference
 {
 /// <summary>
@@ -26,4 +23,3 @@ __builder.CloseComponent();
 }
 }
 }
-#pragma warning restore 1591
