@@ -140,9 +140,9 @@ namespace TelerikBlazorApp2UPDATEDEXT.Components
         /// <summary>
         /// Filled by the reference capture in BuildRenderTree.
         /// </summary>
-        TelerikChat<ChatMessage>? Chat1;
+        TelerikChat<ChatMessage>? ChatRef;
         TelerikDialog ShareDialogRef;
-        string FirstChatInputValue { get; set; }
+        string ChatInputValue { get; set; }
 
         // Page layout
         protected override void BuildRenderTree(RenderTreeBuilder builder)
@@ -156,12 +156,12 @@ namespace TelerikBlazorApp2UPDATEDEXT.Components
             builder.AddComponentParameter(5, "Width", "100%");
             // The value goes back into the input on each render, so without the handler a
             // re-render would reset the typed text.
-            builder.AddComponentParameter(6, "InputValue", FirstChatInputValue);
+            builder.AddComponentParameter(6, "InputValue", ChatInputValue);
             builder.AddComponentParameter(7, "TextField", "Content");
             builder.AddComponentParameter(8, "ReplyToIdField", "MessageToReplyId");
             builder.AddComponentParameter(9, "FilesField", "Attachments");
             builder.AddComponentParameter(10, "OnMessageUnpin", EventCallback.Factory.Create<ChatMessageUnpinEventArgs>(this, OnUnpin));
-            builder.AddComponentParameter(11, "OnInputValueChanged", EventCallback.Factory.Create<string>(this, OnFirstInputValueChange));
+            builder.AddComponentParameter(11, "OnInputValueChanged", EventCallback.Factory.Create<string>(this, OnChatInputValueChange));
             builder.AddComponentParameter(12, "EnableFileUpload", true);
             builder.AddComponentParameter(13, "EnableSpeechToText", true);
             builder.AddComponentParameter(14, "OnSendMessage", EventCallback.Factory.Create<ChatSendMessageEventArgs>(this, args => OnSendMessage(args, "1")));
@@ -174,7 +174,7 @@ namespace TelerikBlazorApp2UPDATEDEXT.Components
             builder.AddComponentParameter(22, "TimestampTemplate", new RenderFragment<ChatTimestampTemplateContext>(RenderTimestamp));
             builder.AddComponentParameter(26, "ChatFileActions", new RenderFragment(RenderFileActions));
             builder.AddComponentParameter(41, "ChatMessageContextMenuActions", new RenderFragment(RenderMessageActions));
-            builder.AddComponentReferenceCapture(56, value => Chat1 = (TelerikChat<ChatMessage>)value);
+            builder.AddComponentReferenceCapture(56, value => ChatRef = (TelerikChat<ChatMessage>)value);
             builder.CloseComponent();
 
             builder.AddMarkupContent(57, "\r\n\r\n");
@@ -454,7 +454,7 @@ namespace TelerikBlazorApp2UPDATEDEXT.Components
 
             // The list is changed in place and keeps the same reference as the Data parameter, so
             // the chat is told to refresh explicitly.
-            RefreshChats();
+            RefreshChat();
         }
 
         private void LoadFilesConversationFlow()
@@ -560,16 +560,16 @@ namespace TelerikBlazorApp2UPDATEDEXT.Components
             });
         }
 
-        private void RefreshChats()
+        private void RefreshChat()
         {
-            // Chat1 stays null until the reference capture runs on the first render, so an early
+            // ChatRef stays null until the reference capture runs on the first render, so an early
             // call does nothing.
-            Chat1?.Refresh();
+            ChatRef?.Refresh();
         }
 
-        private void OnFirstInputValueChange(string value)
+        private void OnChatInputValueChange(string value)
         {
-            FirstChatInputValue = value;
+            ChatInputValue = value;
         }
 
         // Get file size in bytes
